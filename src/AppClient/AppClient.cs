@@ -6,7 +6,7 @@ namespace AppClient {
     [ComVisible(true)]
     [GuidAttribute("18D8CA8C-3DFB-4EC3-9C6D-9CF6952130D5")]
     public interface IServerProxy {
-        void Set_Appserver(string valueA, string valueB);
+        void Set_Appserver(string address, string serviceName);
         int ProgramLogin(object p_data_in, out object p_data_out, out string p_txtError);
         int Generic(object pDataIN, out object pDataOUT);
         System.DateTime BuscarFechaServidor();
@@ -31,9 +31,9 @@ namespace AppClient {
 
         string g_Txterror;
 
-        string g_valueA;
+        string g_address;
 
-        string g_valueB;
+        string g_serviceName;
 
         private string Message = "El tiempo de inactividad ha sido superado, por favor ingrese nuevamente";
 
@@ -78,17 +78,17 @@ namespace AppClient {
                 Params = "";
             }
 
-            object[] hola;
+            object[] params_in;
             if (Params is Object[] && !(Params is DBNull)) {
-                hola = (object[])Params;
+                params_in = (object[])Params;
             } else {
-                hola = new object[1];
-                hola[0] = Params;
+                params_in = new object[1];
+                params_in[0] = Params;
             }
 
             try {
                 object z;
-                z = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref hola, ref OwnerData);
+                z = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref params_in, ref OwnerData);
                 Params = "";
                 return z;
             }
@@ -98,14 +98,14 @@ namespace AppClient {
             catch (System.ServiceModel.CommunicationException) {
                 this.InicializaServer();
                 object z;
-                z = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref hola, ref OwnerData);
+                z = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref params_in, ref OwnerData);
                 Params = "";
                 return z;
             }
             catch (System.TimeoutException) {
                 this.InicializaServer();
                 object z;
-                z = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref hola, ref OwnerData);
+                z = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref params_in, ref OwnerData);
                 Params = "";
                 return z;
             }
@@ -115,24 +115,24 @@ namespace AppClient {
         }
 
         public object AS_DataRequest(string ProviderName, object Data) {
-            object[] hola;
+            object[] data_in;
 
             if (!(Data is DBNull)) {
-                hola = (object[])Data;
+                data_in = (object[])Data;
             } else {
-                hola = new object[1];
-                hola[0] = "";
+                data_in = new object[1];
+                data_in[0] = "";
             }
 
             try {
-                return com.AS_DataRequest(ProviderName, hola);
+                return com.AS_DataRequest(ProviderName, data_in);
             }
             catch (System.ServiceModel.FaultException ex) {
                 throw new System.Runtime.InteropServices.COMException(ex.Message);
             }
             catch (System.ServiceModel.CommunicationException) {
                 this.InicializaServer();
-                return com.AS_DataRequest(ProviderName, hola);
+                return com.AS_DataRequest(ProviderName, data_in);
             }
             catch (System.TimeoutException ex) {
                 throw new System.Runtime.InteropServices.COMException(ex.GetType().FullName + Message);
@@ -496,16 +496,16 @@ namespace AppClient {
         }
 
         private void InicializaServer() {
-            Set_Appserver(g_valueA, g_valueB);
+            Set_Appserver(g_address, g_serviceName);
             if (ProgramLogin(g_data_in, out g_data_out, out g_Txterror) == 1) {
                 throw new System.Runtime.InteropServices.COMException(g_Txterror);
             }
         }
 
-        public void Set_Appserver(string valueA, string valueB) {
-            g_valueA = valueA;
-            g_valueB = valueB;
-            com = new KactusDiscovery.ServiceWrapper<AppClient.ServiceReference.IAppService>(valueA, valueB).Channel;
+        public void Set_Appserver(string address, string serviceName) {
+            g_address = address;
+            g_serviceName = serviceName;
+            com = new KactusDiscovery.ServiceWrapper<AppClient.ServiceReference.IAppService>(address, serviceName).Channel;
         }
 
         private void OnChannelFaulted(object sender, EventArgs e) {

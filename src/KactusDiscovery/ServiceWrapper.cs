@@ -6,12 +6,12 @@ using System.ServiceModel;
 using System.ServiceModel.Description;
 
 namespace KactusDiscovery {
-    // Opens a channel of contract T to the service valueB of the application server at valueA (host:port).
+    // Opens a channel of contract T to the service serviceName of the application server at address (host:port).
     public class ServiceWrapper<T> {
         public T Channel { get; }
 
-        public ServiceWrapper(string valueA, string valueB) {
-            var factory = new ChannelFactory<T>(new NetTcpBinding(SecurityMode.None), "net.tcp://" + valueA + "/" + valueB);
+        public ServiceWrapper(string address, string serviceName) {
+            var factory = new ChannelFactory<T>(new NetTcpBinding(SecurityMode.None), "net.tcp://" + address + "/" + serviceName);
             KnownTypesBehavior.Apply(factory.Endpoint.Contract);
             Channel = factory.CreateChannel();
         }
