@@ -218,35 +218,33 @@ namespace AppClient {
         }
 
         public int ProgramLogin(object p_data_in, out object p_data_out, out string p_txtError) {
-            {
-                try {
-                    g_data_in = p_data_in;
-                    Object[] data_in = (Object[])p_data_in;
+            try {
+                g_data_in = p_data_in;
+                Object[] data_in = (Object[])p_data_in;
 
-                    Object[] p_data_out2;
-                    int z;
+                Object[] p_data_out2;
+                int z;
 
-                    z = com.ProgramLogin(data_in, out p_data_out2, out p_txtError);
+                z = com.ProgramLogin(data_in, out p_data_out2, out p_txtError);
 
-                    p_data_out = p_data_out2;
-                    return z;
-                }
-                catch (System.ServiceModel.FaultException ex) {
-                    throw new System.Runtime.InteropServices.COMException(ex.Message);
-                }
-                catch (System.ServiceModel.CommunicationException ex) {
-                    p_data_out = 0;
-                    p_txtError = ex.Message;
-                    return 0;
-                }
-                catch (System.TimeoutException ex) {
-                    p_data_out = 0;
-                    p_txtError = ex.Message;
-                    return 0;
-                }
-                catch (System.Exception ex) {
-                    throw new System.Runtime.InteropServices.COMException(ex.Message);
-                }
+                p_data_out = p_data_out2;
+                return z;
+            }
+            catch (System.ServiceModel.FaultException ex) {
+                throw new System.Runtime.InteropServices.COMException(ex.Message);
+            }
+            catch (System.ServiceModel.CommunicationException ex) {
+                p_data_out = 0;
+                p_txtError = ex.Message;
+                return 0;
+            }
+            catch (System.TimeoutException ex) {
+                p_data_out = 0;
+                p_txtError = ex.Message;
+                return 0;
+            }
+            catch (System.Exception ex) {
+                throw new System.Runtime.InteropServices.COMException(ex.Message);
             }
         }
 
@@ -262,9 +260,7 @@ namespace AppClient {
             try {
                 Object[] pDataOUT2;
                 int z;
-                {
-                    z = com.Generic(data_in, out pDataOUT2);
-                }
+                z = com.Generic(data_in, out pDataOUT2);
 
                 pDataOUT = pDataOUT2;
                 return z;
@@ -346,10 +342,7 @@ namespace AppClient {
             try {
                 Object[] data_in = (Object[])pDataIN;
 
-                int z;
-                z = com.GenerarRMT(data_in);
-
-                return z;
+                return com.GenerarRMT(data_in);
             }
             catch (System.ServiceModel.FaultException ex) {
                 throw new System.Runtime.InteropServices.COMException(ex.Message);
